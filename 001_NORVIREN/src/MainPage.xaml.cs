@@ -30,6 +30,8 @@ namespace NORVIREN
             // DriverIdentButton and mOrderListView stay null until this call, so any access to
             // them must come after it.
             InitializeComponent();
+            BindingContext = ViewModels.MainPageViewModel.MainPageViewModel.Instance;
+            AddLocationButton.Clicked += async (sender, e) => await Navigation.PushModalAsync(new AddLocationPage());
         }
     }
 }

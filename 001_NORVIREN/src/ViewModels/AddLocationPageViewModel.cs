@@ -1,6 +1,7 @@
 using NORVIREN.Models;
 using NORVIREN.Resources;
 using NORVIREN.Controls;
+using NORVIREN.API_Util;
 using Newtonsoft.Json;
 using System;
 using System.Threading.Tasks;

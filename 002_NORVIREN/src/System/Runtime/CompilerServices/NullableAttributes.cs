@@ -19,6 +19,8 @@ namespace System.Runtime.CompilerServices
     )]
     sealed partial class NullableAttribute : global::System.Attribute
     {
+        public readonly byte[] NullableFlags;
+
         public NullableAttribute(byte[] a)
         {
             NullableFlags = a;

@@ -1,0 +1,7 @@
+namespace NORVIREN.Models
+{
+    public class ActionResultSet
+    {
+        public int? ErrorCode { get; set; }
+    }
+}

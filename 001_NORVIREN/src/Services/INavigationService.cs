@@ -1,0 +1,6 @@
+namespace NORVIREN.Services
+{
+    public interface INavigationService
+    {
+    }
+}
