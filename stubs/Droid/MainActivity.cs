@@ -71,10 +71,6 @@ namespace NORVIREN.Droid
                 else
                     entry.Text = nameText.Length > 1 ? nameText[1] : string.Empty;
             }
-            else
-            {
-                output.WriteLine("commands: tap NAME, type NAME TEXT");
-            }
             if (!looper.RunUntilIdle(Limit))
                 output.WriteLine("(the app is still busy)");
             Print();

@@ -6,7 +6,7 @@ namespace NORVIREN.Controls
     {
         public OrderListViewCell()
         {
-            var label = new Label { VerticalTextAlignment = TextAlignment.Center };
+            var label = new Label();
             label.SetBinding(Label.TextProperty, ".");
             View = label;
         }
