@@ -1,6 +1,6 @@
 // Stand-in for Xamarin.Essentials, whose netstandard build throws off a phone: the phone's GPS
-// and storage. The last known fix is the setting NORVIREN_LOCATION ("lat,lon"); a stored
-// preference is the environment variable named by its key.
+// and storage. The last known fix is the setting NORVIREN_LOCATION ("lat,lon"; "denied" stands
+// for a denied permission, which throws); a stored preference is the environment variable named by its key.
 using System;
 using System.Globalization;
 using System.Threading.Tasks;
@@ -26,6 +26,8 @@ namespace Xamarin.Essentials
             string fix = Environment.GetEnvironmentVariable("NORVIREN_LOCATION");
             if (string.IsNullOrEmpty(fix))
                 return Task.FromResult<Location>(null);
+            if (fix == "denied")
+                throw new UnauthorizedAccessException("Location permission was denied.");
             string[] parts = fix.Split(',');
             return Task.FromResult(new Location(double.Parse(parts[0], CultureInfo.InvariantCulture), double.Parse(parts[1], CultureInfo.InvariantCulture)));
         }
