@@ -88,11 +88,15 @@ namespace NORVIREN.Tests
             FleetService service = StartService();
             using var activity = new MainActivity(output);
 
-            // No fix: the page tells it and closes.
-            Environment.SetEnvironmentVariable("NORVIREN_LOCATION", null);
-            activity.Run("tap AddLocationButton");
-            Assert.Contains($"[alert] {AppResources.ERROR}: {AppResources.COULD_NOT_RESOLVE_LOCATION}", output.ToString());
-            Assert.IsType<MainPage>(activity.TopPage);
+            // No fix, or the location permission denied: the page tells it and closes.
+            foreach (string fix in new[] { null, "denied" })
+            {
+                Environment.SetEnvironmentVariable("NORVIREN_LOCATION", fix);
+                output.GetStringBuilder().Clear();
+                activity.Run("tap AddLocationButton");
+                Assert.Contains($"[alert] {AppResources.ERROR}: {AppResources.COULD_NOT_RESOLVE_LOCATION}", output.ToString());
+                Assert.IsType<MainPage>(activity.TopPage);
+            }
 
             // The same name again: the service refuses it and the page stays open.
             Environment.SetEnvironmentVariable("NORVIREN_LOCATION", "52.52,13.405");

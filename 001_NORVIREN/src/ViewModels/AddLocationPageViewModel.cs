@@ -67,7 +67,15 @@ namespace NORVIREN.ViewModels
         internal async Task UpdateUserPosition(Map map)
         {
             // Uses the cached last-known fix, not a fresh reading, so the position may be stale.
-            Location mLocation = await Geolocation.GetLastKnownLocationAsync();
+            Location mLocation = null;
+            try
+            {
+                mLocation = await Geolocation.GetLastKnownLocationAsync();
+            }
+            catch (Exception)
+            {
+                // Permission denied or location services off: treated as no fix.
+            }
 
             // With no fix, the page is closed, because there is nothing to save.
             if (mLocation == null)
