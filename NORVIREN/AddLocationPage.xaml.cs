@@ -14,9 +14,6 @@ namespace NORVIREN
         public AddLocationPage()
         {
             InitializeComponent();
-
-            Pin pin = new Pin();
-
         }
         protected async override void OnAppearing()
         {
