@@ -67,10 +67,10 @@ namespace NORVIREN.ViewModels
         internal async Task UpdateUserPosition(Map map)
         {
             // Uses the cached last-known fix, not a fresh reading, so the position may be stale.
-            Location mLocation = null;
+            Location location = null;
             try
             {
-                mLocation = await Geolocation.GetLastKnownLocationAsync();
+                location = await Geolocation.GetLastKnownLocationAsync();
             }
             catch (Exception)
             {
@@ -78,19 +78,19 @@ namespace NORVIREN.ViewModels
             }
 
             // With no fix, the page is closed, because there is nothing to save.
-            if (mLocation == null)
+            if (location == null)
             {
                 await App.Current.MainPage.DisplayAlert(AppResources.ERROR, AppResources.COULD_NOT_RESOLVE_LOCATION, AppResources.OK);
                 await App.Current.MainPage.Navigation.PopModalAsync();
                 return;
             }
-            Position p = new Position(mLocation.Latitude, mLocation.Longitude);
+            Position p = new Position(location.Latitude, location.Longitude);
             this.mPosition = p;
             // Centres the map on the position with a 0.5 km radius around it.
             var mapSpan = MapSpan.FromCenterAndRadius(p, Distance.FromKilometers(0.5));
             map.MoveToRegion(mapSpan);
 
-            Pin mPin = new Pin
+            Pin pin = new Pin
             {
                 Position = p,
                 Address = string.Empty,
@@ -100,7 +100,7 @@ namespace NORVIREN.ViewModels
 
             // Clearing first keeps exactly one pin on the map.
             map.Pins.Clear();
-            map.Pins.Add(mPin);
+            map.Pins.Add(pin);
 
 
 
@@ -116,9 +116,9 @@ namespace NORVIREN.ViewModels
             var main = MainPageViewModel.MainPageViewModel.Instance;
             // mPosition stays at its default until UpdateUserPosition succeeds, so the map must be
             // updated before a save.
-            var nc = new { main.CompanyIdent, main.PhoneIdent, LocationName, mPosition.Latitude, mPosition.Longitude, Radius = RADIUS };
+            var newLocation = new { main.CompanyIdent, main.PhoneIdent, LocationName, mPosition.Latitude, mPosition.Longitude, Radius = RADIUS };
 
-            string result = await Connection.SendData(JsonConvert.SerializeObject(nc), "add_location", false);
+            string result = await Connection.SendData(JsonConvert.SerializeObject(newLocation), "add_location", false);
 
             ActionResultSet ares = Connection.GetEntity<ActionResultSet>(result, false);
 
