@@ -118,7 +118,7 @@ namespace NORVIREN.ViewModels
             // updated before a save.
             var newLocation = new { main.CompanyIdent, main.PhoneIdent, LocationName, mPosition.Latitude, mPosition.Longitude, Radius = RADIUS };
 
-            string result = await Connection.SendData(JsonConvert.SerializeObject(newLocation), "add_location", false);
+            string result = await Connection.SendData(JsonConvert.SerializeObject(newLocation), Constants.API_ADD_LOCATION, false);
 
             ActionResultSet ares = Connection.GetEntity<ActionResultSet>(result, false);
 
